@@ -813,6 +813,7 @@ public class BoardManager : MonoBehaviour
         
 
         FindMoveableLocations(diceNumber, PlayerTolken.GetComponent<Player>().currentBoardLocation, true);
+        showmoveableLocations();
         pathChosen = Random.Range(0, movableLocationPaths.Count);
 
     }
