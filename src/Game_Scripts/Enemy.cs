@@ -9,7 +9,7 @@ public class Enemy : MonoBehaviour {
 	AudioSource audioSource;
 	public AudioClip moveSound;
 
-	void Start () {
+	void Awake () {
 		audioSource = GetComponent <AudioSource>();
 		audioSource.clip = moveSound;
 	}
