@@ -65,7 +65,7 @@ namespace UnityEngine
             List<MonoBehaviour> starting = pendingStart;
             pendingStart = new List<MonoBehaviour>();
             starting.ForEach(b => Send(b, "Start"));
-            foreach (MonoBehaviour behaviour in Behaviours(Objects).Where(b => !pendingStart.Contains(b)).ToList())
+            foreach (MonoBehaviour behaviour in Behaviours(Objects).Where(b => !pendingStart.Contains(b)))
             {
                 Send(behaviour, "Update");
             }
@@ -80,11 +80,11 @@ namespace UnityEngine
         public static List<(Color color, Vector3 from, Vector3 to)> DrawGizmos()
         {
             Gizmos.lines.Clear();
-            Behaviours(Objects).ToList().ForEach(b => Send(b, "OnDrawGizmos"));
+            Behaviours(Objects).ForEach(b => Send(b, "OnDrawGizmos"));
             return Gizmos.lines;
         }
 
-        static IEnumerable<MonoBehaviour> Behaviours(IEnumerable<GameObject> objects) =>
+        static List<MonoBehaviour> Behaviours(IEnumerable<GameObject> objects) =>
             objects.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
 
         // An exception thrown by a script is printed and the frame goes on, as in Unity.
