@@ -65,6 +65,15 @@ public class GameTests
         return enemy;
     }
 
+    Enemy BringBoss(KeyCode cheatKey, BoardLocation space)
+    {
+        Engine.Press(cheatKey);
+        Frames(1);
+        Enemy boss = board.currentBoss.GetComponent<Enemy>();
+        boss.currentBoardLocation = space;
+        return boss;
+    }
+
     string BossName() => board.currentBoss ? board.currentBoss.name : "none";
     static string Text(Button button) => button.GetComponentInChildren<Text>().text;
 
@@ -179,10 +188,7 @@ public class GameTests
     public void DenialWalksThreeBackAndHurtsWhenItEndsOnThePlayer()
     {
         LoadMain();
-        Engine.Press(KeyCode.Q);
-        Frames(1);
-        Enemy denial = board.currentBoss.GetComponent<Enemy>();
-        denial.currentBoardLocation = Space(4);
+        Enemy denial = BringBoss(KeyCode.Q, Space(4));
         Walk(1);
         Assert.Equal(Space(1), denial.currentBoardLocation);
         Assert.Equal(100 - denial.attackStrength, player.life);
@@ -194,10 +200,7 @@ public class GameTests
     public void AngerHurtsThePlayerOnTheWayPast()
     {
         LoadMain();
-        Engine.Press(KeyCode.W);
-        Frames(1);
-        Enemy anger = board.currentBoss.GetComponent<Enemy>();
-        anger.currentBoardLocation = Space(11);
+        Enemy anger = BringBoss(KeyCode.W, Space(11));
         Walk(1);
         Assert.Contains(anger.currentBoardLocation, new[] { Space(2), Space(3) });
         Assert.Equal(100 - anger.attackStrength, player.life);
