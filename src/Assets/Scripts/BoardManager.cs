@@ -461,7 +461,7 @@ public class BoardManager : MonoBehaviour
 
             BoardLocation bl = boardSpaces[randomSpawnLocation];
 
-            GameObject orbGO = Instantiate(orbPrefab, bl.transform.position + Vector3.up, Quaternion.identity) as GameObject;
+            GameObject orbGO = Instantiate(orbPrefab, bl.transform.position + Vector3.up, Quaternion.identity);
             boardSpaces[randomSpawnLocation].occupiedBy = orbGO;
             bl.orb = orbGO;
             OrbCount++;
@@ -510,7 +510,7 @@ public class BoardManager : MonoBehaviour
 
             BoardLocation bl = boardSpaces[randomSpawnLocation];
 
-            GameObject enemyGO = Instantiate(smallEnemyPrefab, bl.transform.position + Vector3.up, Quaternion.identity) as GameObject;
+            GameObject enemyGO = Instantiate(smallEnemyPrefab, bl.transform.position + Vector3.up, Quaternion.identity);
             boardSpaces[randomSpawnLocation].occupiedBy = enemyGO;
             enemyList.Add(enemyGO);
             enemyGO.GetComponent<Enemy>().currentBoardLocation = bl;
@@ -556,7 +556,7 @@ public class BoardManager : MonoBehaviour
 
         BoardLocation bl = boardSpaces[randomSpawnLocation];
 
-        GameObject enemyGO = Instantiate(denialEnemyPrefab, bl.transform.position, Quaternion.identity) as GameObject;
+        GameObject enemyGO = Instantiate(denialEnemyPrefab, bl.transform.position, Quaternion.identity);
         boardSpaces[randomSpawnLocation].occupiedBy = enemyGO;
         enemyList.Add(enemyGO);
         enemyGO.GetComponent<Enemy>().currentBoardLocation = bl;
@@ -587,7 +587,7 @@ public class BoardManager : MonoBehaviour
 
         BoardLocation bl = boardSpaces[randomSpawnLocation];
 
-        GameObject enemyGO = Instantiate(Boss, bl.transform.position, Quaternion.identity) as GameObject;
+        GameObject enemyGO = Instantiate(Boss, bl.transform.position, Quaternion.identity);
         boardSpaces[randomSpawnLocation].occupiedBy = enemyGO;
         gameGO = enemyGO;
         gameGO.GetComponent<Enemy>().currentBoardLocation = boardSpaces[randomSpawnLocation];
