@@ -794,15 +794,15 @@ public class BoardManager : MonoBehaviour
 
     public void SelectDiceRoll(int dice)
     {
-        int diceNumber = 0;
+        int diceValue = 0;
         
         if (dice == 1)
         {
-            diceNumber = diceOneValue;
+            diceValue = diceOneValue;
         }
         else
         {
-            diceNumber = diceTwoValue;
+            diceValue = diceTwoValue;
         }
         
         diceTwoButton.interactable = false;
@@ -812,7 +812,7 @@ public class BoardManager : MonoBehaviour
         gameState = state.moving;
         
 
-        FindMoveableLocations(diceNumber, PlayerTolken.GetComponent<Player>().currentBoardLocation, true);
+        FindMoveableLocations(diceValue, PlayerTolken.GetComponent<Player>().currentBoardLocation, true);
         showmoveableLocations();
         pathChosen = Random.Range(0, movableLocationPaths.Count);
 
