@@ -1,4 +1,4 @@
-// One test per job in ../shared/jobs.md, then the rules they rest on, played through the example's
+// One test per job the game offers, then the rules they rest on, played through the example's
 // scenes with the stand-in's frames, keys and clicks. One class: the engine is shared, so they run in turn.
 using System;
 using System.IO;
